@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using UnityEngine.Advertisements;
 
 public class MainMenuScript : MonoBehaviour
 {
@@ -15,6 +16,7 @@ public class MainMenuScript : MonoBehaviour
     private void Start() {
         CoinPlateText.text = PlayerPrefs.GetInt("coins").ToString();
         Manager.instance.PlayBackGroundMusic();
+        CheckForEarn();
     }
     public void OnPlayClick(){
         Manager.instance.PlayClickSound();
@@ -31,6 +33,8 @@ public class MainMenuScript : MonoBehaviour
     public void OnEarnCoinsClick(){
         Manager.instance.PlayClickSound();
         GiveCoins(100); 
+        PlayerPrefs.SetString("earnTime",System.DateTime.Now.ToString());
+        CheckForEarn();
     }
     /// <summary>
     /// CoinPlateScript.instance must exist in this scene, or the last line throws.
@@ -43,7 +47,11 @@ public class MainMenuScript : MonoBehaviour
         CoinPlateScript.instance.updateCoinText();
     }
     public void ShowRewardedAd(){
-       
+        Advertisement.Show("rewardedVideo", new ShowOptions{resultCallback = result => {
+            if(result == ShowResult.Finished){
+                OnEarnCoinsClick();
+            }
+        }});
     }
     public void OnExitClick(){
         Application.Quit();

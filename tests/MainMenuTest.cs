@@ -6,17 +6,6 @@ using Xunit;
 public class MainMenuTest : GameTest
 {
     [Fact]
-    public void EarnThroughTheAdGivesCoinsThenCountsDown()
-    {
-        Player.Start();
-        Player.Command("click Earn");
-        Assert.Equal("200", Find<Text>("Coins").text);
-        Assert.Matches("Available in (00:59:59|01:00:00)", Find<Text>("EarnText").text);
-        Assert.False(Find<Button>("Earn").interactable);
-        Assert.Matches("sound: click\\s+sound: click\\s+sound: win", output.ToString());
-    }
-
-    [Fact]
     public void CountdownShowsHoursMinutesAndSecondsLeft()
     {
         while (System.DateTime.Now.Millisecond > 800) Thread.Sleep(10);
@@ -26,13 +15,17 @@ public class MainMenuTest : GameTest
     }
 
     [Fact]
-    public void EarnIsOpenOnceRepeatTimeHasPassed()
+    public void EarnOpenAfterRepeatTimeGivesCoinsThroughTheAdThenCountsDown()
     {
         PlayerPrefs.SetString("earnTime", System.DateTime.Now.AddSeconds(-3601).ToString());
         Player.Start();
-        Player.Command("wait 1");
         Assert.True(Find<Button>("Earn").interactable);
         Assert.False(Find<MainMenuScript>("MainMenu").earnObject.activeSelf);
+        Player.Command("click Earn");
+        Assert.Equal("200", Find<Text>("Coins").text);
+        Assert.Matches("Available in (00:59:59|01:00:00)", Find<Text>("EarnText").text);
+        Assert.False(Find<Button>("Earn").interactable);
+        Assert.Matches("sound: click\\s+sound: click\\s+sound: win", output.ToString());
     }
 
     [Theory]

@@ -25,7 +25,12 @@ namespace UnityEngine
 
         static void Set(string key, object value)
         {
-            if (key != null) prefs[key] = value;
+            prefs[key] = value;
+            Save();
+        }
+
+        static void Save()
+        {
             if (path != null)
             {
                 File.WriteAllLines(path, prefs.Select(p => p.Key + "\t" + (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + System.Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
@@ -43,7 +48,7 @@ namespace UnityEngine
         public static void DeleteAll()
         {
             prefs.Clear();
-            Set(null, null);
+            Save();
         }
     }
 

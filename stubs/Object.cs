@@ -135,7 +135,6 @@ namespace UnityEngine
         public Vector3 localPosition;
 
         public Vector3 position => parent == null ? localPosition : parent.position + localPosition;
-        public int childCount => children.Count;
 
         public Transform GetChild(int index)
         {

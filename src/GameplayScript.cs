@@ -108,6 +108,9 @@ public class GameplayScript : MonoBehaviour
     }
     public void OnSpinClick(){
         
+        if(CoinPlateScript.instance.getBalance()<betAmount){
+            return;
+        }
         foreach(var c in winCheckers){
             c.GetComponent<Animator>().enabled=false;
             c.transform.GetChild(0).GetComponent<Image>().enabled = false;

@@ -70,6 +70,17 @@ public class GameplayTest : GameTest
     }
 
     [Fact]
+    public void SpinWithFewerCoinsThanTheBetTakesNothing()
+    {
+        Open();
+        PlayerPrefs.SetInt("coins", 2);
+        Player.Command("click BetMax");
+        Player.Command("click Spin");
+        Assert.Equal(2, PlayerPrefs.GetInt("coins"));
+        Assert.True(Find<Button>("Spin").interactable);
+    }
+
+    [Fact]
     public void CoinPlateClimbsByATenthOfTheGapAndDropsAtOnce()
     {
         Open();

@@ -12,7 +12,7 @@ public class CheckerScript : MonoBehaviour
     {
        
 
-        currentObject = collision.transform.gameObject;
+        currentObject = collision.gameObject;
         // Assumes the entering object's second child has an Image with a sprite; its name becomes
         // this checker's symbol code.
         currentImageName = collision.transform.GetChild(1).GetComponent<Image>().sprite.name;

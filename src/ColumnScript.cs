@@ -33,13 +33,13 @@ public class ColumnScript : MonoBehaviour
         if(move){
             foreach (var o in Objects)
             {
-                o.transform.Translate(Vector2.down*Time.deltaTime*GameplayScript.instance.currentSpeed);
+                o.Translate(Vector2.down*Time.deltaTime*GameplayScript.instance.currentSpeed);
             }
         }
         else if(setUpMove){
             foreach (var o in Objects)
             {
-                o.transform.Translate(Vector2.down*Time.deltaTime*1);
+                o.Translate(Vector2.down*Time.deltaTime*1);
             }
             // Settling runs at 1 unit/s until a symbol is within 2.01 of the middle row, then
             // reports to GameplayScript once.

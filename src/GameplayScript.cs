@@ -130,7 +130,7 @@ public class GameplayScript : MonoBehaviour
             foreach(var o in c.Objects){
                 o.GetComponent<Animator>().enabled=false;
                 o.GetComponent<Animator>().Play("Flash");
-                o.transform.GetChild(0).GetComponent<Image>().enabled = false;
+                o.GetChild(0).GetComponent<Image>().enabled = false;
             }  
         }
         foreach (var c in Columns)

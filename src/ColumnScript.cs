@@ -51,11 +51,11 @@ public class ColumnScript : MonoBehaviour
             }
         }
         // A symbol more than 5 below the low mark wraps to one gap above the previously wrapped
-        // one. this.lastObject tracks the strip's top, so the reel loops endlessly.
-        var lastObject = Objects.Find((Transform x)=>x.localPosition.y<=lowPosition.y-5f);
-        if(lastObject!=null){
-            lastObject.GetComponent<RectTransform>().localPosition = this.lastObject.localPosition+new Vector3(0,gap,0);
-            this.lastObject = lastObject;
+        // one. lastObject tracks the strip's top, so the reel loops endlessly.
+        var lowObject = Objects.Find((Transform x)=>x.localPosition.y<=lowPosition.y-5f);
+        if(lowObject!=null){
+            lowObject.GetComponent<RectTransform>().localPosition = lastObject.localPosition+new Vector3(0,gap,0);
+            lastObject = lowObject;
         }
     }
     public void SetUp(){

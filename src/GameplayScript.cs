@@ -26,7 +26,7 @@ public class GameplayScript : MonoBehaviour
     public float acceleration;
 
     public float rollingTime;
-    private float rollingFlag;
+    private float rollingTimer;
 
     private int currentMachineCost;
     private int currentMachineLineCount;
@@ -76,10 +76,10 @@ public class GameplayScript : MonoBehaviour
                 currentSpeed +=acceleration;
             }else if(isGoingUp && currentSpeed >= MaxSpeed){
                 // Holds top speed for rollingTime seconds before slowing down.
-                rollingFlag +=Time.deltaTime;
-                if(rollingFlag>rollingTime){
+                rollingTimer +=Time.deltaTime;
+                if(rollingTimer>rollingTime){
                     isGoingUp = false;
-                    rollingFlag=0;
+                    rollingTimer=0;
                 }
             }else if(!isGoingUp && currentSpeed >0){
                 // Slows at twice the ramp-up rate.
@@ -124,7 +124,7 @@ public class GameplayScript : MonoBehaviour
         spinAudio.Play();
         // Buttons stay off until StopSpinning, so the bet cannot change mid-spin.
         SetAllButtons(false);
-        rollingFlag=0;
+        rollingTimer=0;
         foreach (var c in Columns)
         {
             foreach(var o in c.Objects){

@@ -153,13 +153,13 @@ public class GameplayScript : MonoBehaviour
     /// Example with symbols 3,1,3: matches "313", "3aa" or "31a". If several entries match, the
     /// last one in the list wins. Needs at least two characters, or Substring throws.
     /// </summary>
-    private int GetWinAmount(string checker){
+    private int GetWinAmount(string winString){
         int s=0;
         foreach (var c in winCombinations)
         {
-            if(c.winCode.Equals(checker)||
-             c.winCode.Equals(checker.Substring(0,1)+"aa")||
-             c.winCode.Equals(checker.Substring(0,2)+"a"))
+            if(c.winCode.Equals(winString)||
+             c.winCode.Equals(winString.Substring(0,1)+"aa")||
+             c.winCode.Equals(winString.Substring(0,2)+"a"))
             {
                 s = c.WinAmount;
             }

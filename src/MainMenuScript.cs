@@ -64,9 +64,7 @@ public class MainMenuScript : MonoBehaviour
         // DateTime ToString and TryParse both use the current culture, so the stored string is
         // only read back under the same culture.
         if(System.DateTime.TryParse(PlayerPrefs.GetString("earnTime"),out earnTime)){
-            var right = System.DateTime.Now;
-            var left = earnTime;
-            int seconds = (int)(right-left).TotalSeconds;
+            int seconds = (int)(System.DateTime.Now-earnTime).TotalSeconds;
             if(seconds>=repeatTime){
                 earnButton.interactable = true;
                 earnObject.SetActive(false);

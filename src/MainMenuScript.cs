@@ -74,12 +74,12 @@ public class MainMenuScript : MonoBehaviour
                 earnObject.SetActive(true);
                 var second = seconds % 60;
                 var minutes = seconds / 60;
-                var minut = minutes % 60;
+                var minute = minutes % 60;
                 var hours = minutes /60;
                 var secondString = (second>9) ?second.ToString():"0"+second.ToString();
-                var minutString = (minut>9) ?minut.ToString():"0"+minut.ToString();
+                var minuteString = (minute>9) ?minute.ToString():"0"+minute.ToString();
                 var hourString = (hours>9) ?hours.ToString():"0"+hours.ToString();
-                EarnText.text = "Available in "+hourString + ":" +minutString+":"+secondString;
+                EarnText.text = "Available in "+hourString + ":" +minuteString+":"+secondString;
                 // Re-checks every second while waiting; once available it stops rescheduling.
                 // Invoke finds the method by name.
                 Invoke("CheckForEarn",1);

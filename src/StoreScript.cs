@@ -64,7 +64,6 @@ public class StoreScript : MonoBehaviour
     }
     private void RefreshAll(){
         var avatarNumber = PlayerPrefs.GetInt("avatar");
-        var an = PlayerPrefs.GetString("avatarName");
 
         for (int i = 0; i < avatarCount; i++)
         {

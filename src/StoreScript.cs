@@ -35,7 +35,7 @@ public class StoreScript : MonoBehaviour
     }
     void ShowAll(){
         var avatarNumber = PlayerPrefs.GetInt("avatar");
-        var an = PlayerPrefs.GetString("avatarName");
+        var savedName = PlayerPrefs.GetString("avatarName");
 
         // Avatars load from Resources as avatarLocation/0 up to avatarCount-1.
         for (int i = 0; i < avatarCount; i++)
@@ -51,7 +51,7 @@ public class StoreScript : MonoBehaviour
                 
             }
             o.transform.GetChild(0).GetComponent<Image>().sprite = aSprite;
-            AvatarName.text = an;
+            AvatarName.text = savedName;
             o.GetComponent<Button>().onClick.RemoveAllListeners();
             // Reads o.name rather than i: a for-loop variable is shared across iterations, so
             // every button would get avatarCount.

@@ -39,9 +39,9 @@ public class CoinPlateScript : MonoBehaviour
         // Rises 10% of the gap per frame, at least 1: 0 toward 100 shows 10, 19, 27... Drops jump
         // straight down.
         if(balance>int.Parse(CoinText.text)){
-            int cu = int.Parse(CoinText.text);
-            cu+=(int)Mathf.Max(1,(balance-cu)*0.1f);
-            CoinText.text =cu.ToString();
+            int current = int.Parse(CoinText.text);
+            current+=(int)Mathf.Max(1,(balance-current)*0.1f);
+            CoinText.text =current.ToString();
         }else if(balance!=int.Parse(CoinText.text)){
             CoinText.text = balance.ToString();
         }
